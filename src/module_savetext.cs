@@ -1,0 +1,43 @@
+using UnityEngine;
+public static class module_savetext  {
+
+	public static void save(string key,string value)
+	{
+		PlayerPrefs.SetString(key,value);
+	}
+	public static string load(string key)
+	{
+		return PlayerPrefs.GetString(key);
+	}
+	/// <summary>
+	/// Counts launches. A missing key reads as 0, so the first call stores 1.
+	/// </summary>
+	public static void saveOpenAppTime()
+	{
+        if (loadOpenAppTime() == 0)
+			PlayerPrefs.SetInt("open-app-time",1);
+		else
+		{
+			var num = loadOpenAppTime();
+			num += 1;
+			PlayerPrefs.SetInt("open-app-time",num);
+		}
+	}
+	public static int loadOpenAppTime()
+	{
+		return PlayerPrefs.GetInt("open-app-time");
+	}
+	public static void saveRated()
+	{
+		PlayerPrefs.SetInt("mark-rated",1);
+	}
+	public static void saveNeverRated()
+	{
+		// Stores a string under the same key that loadRated reads as an int.
+		PlayerPrefs.SetString("mark-rated","never");
+	}
+	public static int loadRated()
+	{
+		return PlayerPrefs.GetInt("mark-rated");
+	}
+}
