@@ -106,6 +106,8 @@ public class LevelConfigLoader : MonoBehaviour {
 			}
 
             m.missionCombine = GetMissionTypeFlags(levelDict["type"] as string);
+			// Each MissionCombine value is 1 << its MissionType, so the lowest set bit gives the type.
+			m.missionType = (MissionType)System.Numerics.BitOperations.TrailingZeroCount((int)m.missionCombine);
 
 			var missions = levelDict["missions"] as Dictionary<string,object>;
 
