@@ -58,7 +58,6 @@ public class CoreTests : UnityTest
         Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
         operation.allowSceneActivation = true;
         Host.RunFrame(0.1f);
-        Assert.True(operation.isDone);
         Assert.Equal("MenuScene", SceneManager.GetActiveScene().name);
         Assert.True(navigation != null);
     }

@@ -229,25 +229,18 @@ namespace UnityEngine
 
     public class Texture2D : Object
     {
-        public int width;
-        public int height;
-
         public Texture2D(int width, int height)
         {
-            this.width = width;
-            this.height = height;
         }
     }
 
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot };
+            return new Sprite { texture = texture };
         }
     }
 
@@ -267,7 +260,6 @@ namespace UnityEngine
         internal LoadSceneMode m_eMode;
 
         public bool allowSceneActivation { get; set; } = true;
-        public bool isDone { get; internal set; }
     }
 
     public class HideInInspector : Attribute

@@ -60,7 +60,6 @@ namespace UnityEngine.SceneManagement
                 {
                     s_listLoading.Remove(operation);
                     LoadScene(operation.m_sScene, operation.m_eMode);
-                    operation.isDone = true;
                 }
             }
         }
