@@ -25,8 +25,6 @@ namespace UnityEngine
         {
             return (float)Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
         }
-
-        public override string ToString() { return "(" + x + ", " + y + ")"; }
     }
 
 #pragma warning disable CS0660, CS0661
@@ -59,8 +57,6 @@ namespace UnityEngine
             t = Mathf.Clamp(t, 0f, 1f);
             return a + (b - a) * t;
         }
-
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 #pragma warning restore CS0660, CS0661
 

@@ -38,12 +38,7 @@ namespace UnityEngine
             {
                 return;
             }
-            GameObject go = obj as GameObject;
-            if (go == null)
-            {
-                ((Component)obj).Remove();
-                return;
-            }
+            GameObject go = (GameObject)obj;
             foreach (GameObject each in go.Tree())
             {
                 if (each.activeInHierarchy)
@@ -60,17 +55,16 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object obj)
         {
-            GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
-            go.m_bKeepOnLoad = true;
+            ((GameObject)obj).m_bKeepOnLoad = true;
         }
 
         /// <summary>
-        /// Copies the object, its components field by field and its children. References into the
+        /// Copies the GameObject, its components field by field and its children. References into the
         /// original's hierarchy point at the copies; UnityEvents start empty.
         /// </summary>
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject go = original as GameObject ?? ((Component)(object)original).gameObject;
+            GameObject go = (GameObject)(Object)original;
             var dicCopies = new Dictionary<Object, Object>();
             GameObject copy = go.CloneTree(dicCopies);
             copy.name = go.name + "(Clone)";
@@ -145,10 +139,6 @@ namespace UnityEngine
             transform.m_gameObject = this;
             m_listComponents.Add(transform);
             s_listObjects.Add(this);
-        }
-
-        public GameObject() : this("New Game Object")
-        {
         }
 
         public static GameObject Find(string name)
@@ -321,22 +311,12 @@ namespace UnityEngine
             var list = new List<T>();
             foreach (GameObject go in m_gameObject.Tree())
             {
-                if (go.activeInHierarchy || go == m_gameObject)
+                if (go.activeInHierarchy)
                 {
                     list.AddRange(go.transform.GetComponents<T>());
                 }
             }
             return list.ToArray();
-        }
-
-        internal void Remove()
-        {
-            if (this is MonoBehaviour && m_gameObject.activeInHierarchy && ((Behaviour)this).enabled)
-            {
-                ((MonoBehaviour)this).Send("OnDisable");
-            }
-            m_bDestroyed = true;
-            m_gameObject.m_listComponents.Remove(this);
         }
     }
 
