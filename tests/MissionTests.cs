@@ -40,7 +40,7 @@ public class MissionTests : UnityTest
         popup.missionSprites = new Sprite[6];
         for (int i = 0; i < 6; i++)
         {
-            popup.missionSprites[i] = Sprite.Create(new Texture2D(98, 98), new Rect(0, 0, 98, 98), new Vector2(0.5f, 0.5f));
+            popup.missionSprites[i] = BlankSprite();
         }
         return popup;
     }
@@ -136,7 +136,7 @@ public class MissionTests : UnityTest
     public void QuestItemShowsWhatRemainsAndChecksOnlyWhenCollected()
     {
         QuestItem item = MakeQuestItem();
-        item.SetQuestItemCollected(Sprite.Create(new Texture2D(98, 98), new Rect(0, 0, 98, 98), new Vector2(0.5f, 0.5f)), 10);
+        item.SetQuestItemCollected(BlankSprite(), 10);
         item.SetQuestItemCollected(7);
         Assert.Equal("3", item.questQuantity.text);
         item.CheckCompleted();

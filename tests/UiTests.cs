@@ -117,8 +117,8 @@ public class UiTests : UnityTest
         dotBase.AddComponent<Button>();
         dotBase.AddComponent<Image>();
         var toggle = dotBase.AddComponent<SpriteToggle>();
-        toggle.spriteOn = Sprite.Create(new Texture2D(8, 8), new Rect(0, 0, 8, 8), new Vector2(0.5f, 0.5f));
-        toggle.spriteOff = Sprite.Create(new Texture2D(8, 8), new Rect(0, 0, 8, 8), new Vector2(0.5f, 0.5f));
+        toggle.spriteOn = BlankSprite();
+        toggle.spriteOff = BlankSprite();
         GameObject dotActive = Make("DotActive", dots);
         dotActive.AddComponent<AnimUI>();
 

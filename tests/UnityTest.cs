@@ -46,6 +46,11 @@ public abstract class UnityTest : IDisposable
         return Make(name, parent).AddComponent<T>();
     }
 
+    protected static Sprite BlankSprite()
+    {
+        return Sprite.Create(new Texture2D(98, 98), new Rect(0, 0, 98, 98), new Vector2(0.5f, 0.5f));
+    }
+
     protected static void Frames(int count, float seconds = 0.1f)
     {
         for (int i = 0; i < count; i++)

@@ -38,15 +38,15 @@ namespace UnityEngine
             {
                 return;
             }
-            GameObject go = (GameObject)obj;
-            foreach (GameObject each in go.Tree())
+            List<GameObject> listTree = ((GameObject)obj).Tree();
+            foreach (GameObject each in listTree)
             {
                 if (each.activeInHierarchy)
                 {
                     each.Deactivate();
                 }
             }
-            foreach (GameObject each in go.Tree())
+            foreach (GameObject each in listTree)
             {
                 each.m_bDestroyed = true;
                 each.m_listComponents.ForEach(c => c.m_bDestroyed = true);
