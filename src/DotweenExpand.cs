@@ -37,8 +37,7 @@ public class DotweenExpand : MonoBehaviour {
                     delay += deltaDelay;
                 }
                 // Each call adds another DOTweenAnimation to every object.
-                childTransform.gameObject.AddComponent<DOTweenAnimation>();
-                DOTweenAnimation childAnim = childTransform.GetComponent<DOTweenAnimation>();
+                DOTweenAnimation childAnim = childTransform.gameObject.AddComponent<DOTweenAnimation>();
                 childAnim.animationType = animType;
                 childAnim.easeType = animEaseType;
                 childAnim.delay = delay;

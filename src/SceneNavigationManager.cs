@@ -37,7 +37,7 @@ public class SceneNavigationManager : MonoBehaviour
     {
         get
         {
-            return strScenes[(int)m_eCurrentScene];
+            return m_eCurrentScene == GameScene.Loading ? m_sLoadingScene : strScenes[(int)m_eCurrentScene];
         }
     }
 
@@ -94,7 +94,7 @@ public class SceneNavigationManager : MonoBehaviour
     {
         m_eLastScene = m_eCurrentScene;
         m_eCurrentScene = eGameScene;
-        m_pAsyncOperation = SceneManager.LoadSceneAsync(strScenes[(int)eGameScene], eMode);
+        m_pAsyncOperation = SceneManager.LoadSceneAsync(eGameScene == GameScene.Loading ? m_sLoadingScene : strScenes[(int)eGameScene], eMode);
 
         // With false, loading stops at progress 0.9 and the scene stays inactive until the caller
         // sets allowSceneActivation to true.

@@ -39,9 +39,11 @@ public class UserStorage : MonoBehaviour
 
     public void LoadData()
     {
-        // Missing keys read as 0, so a first launch loads zero scores and false flags.
+        // Missing keys read as 0, so a first launch loads zero scores and false flags. Sound reads as
+        // on when its key is missing, as saves made before it was stored lack it.
         m_nBestScore = PlayerPrefs.GetInt("m_nBestScore");
         m_bUseMusic = System.Convert.ToBoolean(PlayerPrefs.GetInt("m_bUseMusic"));
+        m_bUseSound = System.Convert.ToBoolean(PlayerPrefs.GetInt("m_bUseSound", 1));
         m_nOpenAppCount = PlayerPrefs.GetInt("m_nOpenAppCount");
         m_bGPGSingedIn = System.Convert.ToBoolean(PlayerPrefs.GetInt("m_bGPGSingedIn"));
         m_bIsNoAdsPurchased = System.Convert.ToBoolean(PlayerPrefs.GetInt("m_bIsNoAdsPurchased"));
@@ -63,6 +65,7 @@ public class UserStorage : MonoBehaviour
     {
         PlayerPrefs.SetInt("m_nBestScore", this.m_nBestScore);
         PlayerPrefs.SetInt("m_bUseMusic", System.Convert.ToInt32(m_bUseMusic));
+        PlayerPrefs.SetInt("m_bUseSound", System.Convert.ToInt32(m_bUseSound));
         PlayerPrefs.SetInt("m_nOpenAppCount", m_nOpenAppCount);
         PlayerPrefs.SetInt("m_bGPGSingedIn", System.Convert.ToInt32(m_bGPGSingedIn));
         PlayerPrefs.SetInt("m_bIsNoAdsPurchased", System.Convert.ToInt32(m_bIsNoAdsPurchased));

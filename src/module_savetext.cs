@@ -33,8 +33,8 @@ public static class module_savetext  {
 	}
 	public static void saveNeverRated()
 	{
-		// Stores a string under the same key that loadRated reads as an int.
-		PlayerPrefs.SetString("mark-rated","never");
+		// Stored as 2 so loadRated tells it apart from rated (1) and not asked yet (0).
+		PlayerPrefs.SetInt("mark-rated",2);
 	}
 	public static int loadRated()
 	{

@@ -16,6 +16,11 @@ public class CoreTests : UnityTest
         var relaunched = Add<UserStorage>("UserStorage");
         Assert.Same(relaunched, UserStorage.Instance);
         Assert.Equal(2, relaunched.m_nOpenAppCount);
+        relaunched.m_bUseSound = false;
+        relaunched.SaveData();
+        Object.Destroy(relaunched.gameObject);
+        relaunched = Add<UserStorage>("UserStorage");
+        Assert.False(relaunched.m_bUseSound);
 
         relaunched.SaveData("level", 7);
         relaunched.SaveData("name", "ruby");
@@ -38,7 +43,7 @@ public class CoreTests : UnityTest
         module_savetext.saveRated();
         Assert.Equal(1, module_savetext.loadRated());
         module_savetext.saveNeverRated();
-        Assert.Equal(0, module_savetext.loadRated());
+        Assert.Equal(2, module_savetext.loadRated());
     }
 
     [Fact]

@@ -102,7 +102,7 @@ public class UiTests : UnityTest
         AssertNear(new Vector3(1, 1, 1), played.localScale);
     }
 
-    private SelectItem MakeCarousel(SelectItem.IndicatorType indicator, bool loop)
+    private SelectItem MakeCarousel(SelectItem.IndicatorType indicator, bool loop, SelectItem.SelectedPosition position = SelectItem.SelectedPosition.START)
     {
         GameObject content = Make("Content");
         for (int i = 0; i < 5; i++)
@@ -129,6 +129,7 @@ public class UiTests : UnityTest
         carousel.m_objDotActive = dotActive;
         carousel.m_eIndicatorType = indicator;
         carousel.m_bIsLoopSlide = loop;
+        carousel.m_eSelectedPosition = position;
         Host.RunFrame(0.1f);
         return carousel;
     }
@@ -161,16 +162,17 @@ public class UiTests : UnityTest
     [Fact]
     public void CarouselStopsAtTheEndsWithoutLooping()
     {
-        SelectItem carousel = MakeCarousel(SelectItem.IndicatorType.dotSlide, false);
+        SelectItem carousel = MakeCarousel(SelectItem.IndicatorType.dotSlide, false, SelectItem.SelectedPosition.END);
         int events = 0;
         carousel.OnItemChanged.AddListener(() => events++);
-        Host.PressKey(KeyCode.LeftArrow);
-        Host.RunFrame(0.1f);
-        Assert.Equal(0, carousel.nCurrentIndex);
-        carousel.nCurrentIndex = 4;
+        Assert.Equal(4, carousel.nCurrentIndex);
         Drag(carousel, 500f, 400f);
         Host.RunFrame(0.1f);
         Assert.Equal(4, carousel.nCurrentIndex);
+        carousel.nCurrentIndex = 0;
+        Host.PressKey(KeyCode.LeftArrow);
+        Host.RunFrame(0.1f);
+        Assert.Equal(0, carousel.nCurrentIndex);
         Assert.Equal(0, events);
     }
 
@@ -196,6 +198,13 @@ public class UiTests : UnityTest
             Sprite expected = i == 2 ? toggle.spriteOn : i == 0 || i == 3 ? toggle.spriteOff : null;
             Assert.Same(expected, dots.GetChild(i).GetComponent<Image>().sprite);
         }
+
+        GameObject added = Make("Added");
+        added.AddComponent<Item>();
+        added.AddComponent<Button>();
+        carousel.AddItem(added);
+        Tap(added.transform);
+        Assert.Equal(5, carousel.nCurrentIndex);
     }
 
     [Fact]

@@ -164,7 +164,7 @@ namespace SolsaLio
             }
 
             SetCurrentIndex(0);
-            SetDefaultIndex(SelectedPosition.START);
+            SetDefaultIndex(m_eSelectedPosition);
         }
 
         private void OnDotBaseClick(GameObject objDotBase)
@@ -428,8 +428,8 @@ namespace SolsaLio
         private void UpdateCurrentIndicator()
         {
             // Only the spriteToggle branch records the last index, so this early return only skips
-            // repeats for that type.
-            if (m_nCurrentIndex == m_nLastDotBaseIndex)
+            // repeats for that type. Items added after Start have no dot.
+            if (m_nCurrentIndex == m_nLastDotBaseIndex || m_nCurrentIndex >= m_listObjDotBase.Count)
             {
                 return;
             }
@@ -519,7 +519,7 @@ namespace SolsaLio
                 itChild.vEndScale = itChild.vOrgScale * Mathf.Clamp(m_fScaleRatio * (1f / Mathf.Abs(itChild.vEndPos.x)), 0, 1);
                 // With x = 400, angular -0.2 and factor 1: 400 * 0.06 * -0.2 = -4.8 degrees about
                 // y.
-                float rotAngle = itChild.vEndPos.x * 0.06f * m_fAngular * m_fAngleFactor * m_fAngleFactor;
+                float rotAngle = itChild.vEndPos.x * 0.06f * m_fAngular * m_fAngleFactor;
                 Vector3 rot = itChild.vOrgRotation.eulerAngles + new Vector3(0, rotAngle, 0);
                 itChild.vEndRotation = Quaternion.Euler(rot);
             }

@@ -146,10 +146,10 @@ namespace UnityEngine
             }
         }
 
-        public static int GetInt(string key)
+        public static int GetInt(string key, int defaultValue = 0)
         {
             object value;
-            return dicValues.TryGetValue(key, out value) && value is int ? (int)value : 0;
+            return dicValues.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
         }
 
         public static void SetInt(string key, int value)
