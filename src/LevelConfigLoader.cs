@@ -68,7 +68,7 @@ public class LevelConfigLoader : MonoBehaviour {
 	/// here.
 	/// </summary>
 	public static MissionCombine GetMissionTypeFlags(string strFlags) {
-		MissionCombine result = (MissionCombine)0;
+		MissionCombine result = 0;
 		var intFlags = Convert.ToInt32(strFlags, 2);
 		if ((intFlags & 1) == 1) { result |= MissionCombine.GetJewel; }
 		if ((intFlags & 2) == 2) { result |= MissionCombine.BreakJelly; }

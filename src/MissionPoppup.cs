@@ -54,7 +54,7 @@ public class MissionPoppup : MonoBehaviour {
                 var questItem = cloneQuest.GetComponent<QuestItem>();
                 // The jewel id indexes textureTiles. The sprite is cut from a 98x98 rect at the
                 // texture origin, pivot centred, so textures must be at least that size.
-                Sprite spt = Sprite.Create(listTextureTile[(int)(mission.jewels[i])].texture, new Rect(0.0f, 0.0f, 98, 98), new Vector2(0.5f, 0.5f));
+                Sprite spt = Sprite.Create(listTextureTile[(int)mission.jewels[i]].texture, new Rect(0.0f, 0.0f, 98, 98), new Vector2(0.5f, 0.5f));
                 long num = mission.counts[i];
                 // The long target is truncated to int for display.
                 questItem.SetQuestItem(spt, (int)num);

@@ -106,16 +106,16 @@ public class UserStorage : MonoBehaviour
         var type = typeof(T);
         if (type == (typeof(System.Int32)))
         {
-            pReturn = (T)Convert.ChangeType(PlayerPrefs.GetInt(sKey), typeof(T)); ;
+            pReturn = Convert.ChangeType(PlayerPrefs.GetInt(sKey), typeof(T));
         }
         else if (type == (typeof(System.String)))
         {
-            pReturn = (T)Convert.ChangeType(PlayerPrefs.GetString(sKey), typeof(T)); ;
+            pReturn = Convert.ChangeType(PlayerPrefs.GetString(sKey), typeof(T));
         }
         else if (type == (typeof(System.Boolean)))
         {
             // Bools are stored as ints, and any nonzero value converts to true.
-            pReturn = (T)Convert.ChangeType(PlayerPrefs.GetInt(sKey), typeof(T)); ;
+            pReturn = Convert.ChangeType(PlayerPrefs.GetInt(sKey), typeof(T));
         }
         return (T)pReturn;
     }

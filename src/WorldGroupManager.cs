@@ -23,7 +23,7 @@ public class WorldGroupManager : MonoBehaviour {
 		// nothing.
 		yield return new WaitForSeconds (0.2f);
 		if (GameObject.Find ("Group_SelectWorld").GetComponent<SelectWorldManager> ().m_bIsMoving == false) {
-			GameObject.Find("Main Camera").gameObject.GetComponent<SelectSceneController>().SelectWorld (m_iWorldIndex);
+			GameObject.Find("Main Camera").GetComponent<SelectSceneController>().SelectWorld (m_iWorldIndex);
 		}
 	}
 	// Update is called once per frame

@@ -14,7 +14,7 @@ namespace SolsaLio
     {
         public GameObject objContainerCanvas;
 
-        [HeaderAttribute("Properties")]
+        [Header("Properties")]
 
         private Vector3 currentPosition;
 
@@ -28,11 +28,11 @@ namespace SolsaLio
 
         public bool isUseScreenOffset;
 
-        [HeaderAttribute("ScreenOffset")]
+        [Header("ScreenOffset")]
         public ScreenOffset screenOffset;
 
 
-        [HeaderAttribute("In Anim Settings")]
+        [Header("In Anim Settings")]
         public float inDuration = 0.5f;
 
         public DOTweenAnimationType inAnimType = DOTweenAnimationType.Move;
@@ -41,7 +41,7 @@ namespace SolsaLio
 
         public float inDelay;
 
-        [HeaderAttribute("Out Anim Settings")]
+        [Header("Out Anim Settings")]
         public float outDuration = 0.5f;
 
         public DOTweenAnimationType outAnimType = DOTweenAnimationType.Move;
