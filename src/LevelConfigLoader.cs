@@ -55,8 +55,7 @@ public class LevelConfigLoader : MonoBehaviour {
 		var mainDict = MiniJSON.Json.Deserialize(assetMissionTextJson.text) as Dictionary<string,object>;
 
 		for (int i = 0; i < mainDict.Count; i++) {
-			var str = (string)mainDict["Mission_"+i];
-			missionTexts.Add(str);
+			missionTexts.Add((string)mainDict["Mission_"+i]);
 		}
 		return missionTexts;
 	}

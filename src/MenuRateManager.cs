@@ -26,8 +26,7 @@ public class MenuRateManager : MonoBehaviour {
 	}
 	public void OnClickBtnYes()
 	{
-		string appPackage  = Application.identifier;
 		// Opens the Play Store page for this app's package id. The dialog stays open.
-		Application.OpenURL("https://play.google.com/store/apps/details?id=" + appPackage);
+		Application.OpenURL("https://play.google.com/store/apps/details?id=" + Application.identifier);
 	}
 }

@@ -55,9 +55,8 @@ public class MissionPoppup : MonoBehaviour {
                 // The jewel id indexes textureTiles. The sprite is cut from a 98x98 rect at the
                 // texture origin, pivot centred, so textures must be at least that size.
                 Sprite spt = Sprite.Create(listTextureTile[(int)mission.jewels[i]].texture, new Rect(0.0f, 0.0f, 98, 98), new Vector2(0.5f, 0.5f));
-                long num = mission.counts[i];
                 // The long target is truncated to int for display.
-                questItem.SetQuestItem(spt, (int)num);
+                questItem.SetQuestItem(spt, (int)mission.counts[i]);
                 // false keeps the prefab's local layout instead of its world position.
                 cloneQuest.transform.SetParent(objMissionItemContainer.transform, false);
             }

@@ -18,9 +18,7 @@ public static class module_savetext  {
 			PlayerPrefs.SetInt("open-app-time",1);
 		else
 		{
-			var num = loadOpenAppTime();
-			num += 1;
-			PlayerPrefs.SetInt("open-app-time",num);
+			PlayerPrefs.SetInt("open-app-time",loadOpenAppTime() + 1);
 		}
 	}
 	public static int loadOpenAppTime()

@@ -131,8 +131,7 @@ namespace SolsaLio
             {
                 for (int i = 0; i < m_nListLength; i++)
                 {
-                    GameObject obj = m_objContent.transform.GetChild(i).gameObject;
-                    AddItem(obj);
+                    AddItem(m_objContent.transform.GetChild(i).gameObject);
                 }
 
                 if (m_bIsUseIndicator)
@@ -293,8 +292,7 @@ namespace SolsaLio
             m_vObjEndPos = m_vObjStartPos + (m_vMouseEnd - m_vMouseStart) * 2f;
             m_objCurrent.GetComponent<Item>().vEndPos = new Vector2(m_vObjEndPos.x, 0f);
 
-            RectTransform rt = m_objCurrent.GetComponent<RectTransform>();
-            rt.SetAsLastSibling();
+            m_objCurrent.GetComponent<RectTransform>().SetAsLastSibling();
         }
 
         public void OnEndDrag(PointerEventData eventData)
