@@ -73,20 +73,20 @@ namespace SolsaLio
             {
                 if (screenOffset == ScreenOffset.Bottom)
                 {
-                    var fOffset = Vector3.zero;
-                    fOffset.x = screenRect.width / 2 - itemRect.width / 2;
+                    var vOffset = Vector3.zero;
+                    vOffset.x = screenRect.width / 2 - itemRect.width / 2;
                     // One item height below, so the item starts out of view at the bottom.
-                    fOffset.y = -itemRect.height;
+                    vOffset.y = -itemRect.height;
 
-                    offset = fOffset;
+                    offset = vOffset;
                 }
                 else if (screenOffset == ScreenOffset.Top)
                 {
-                    var fOffset = Vector3.zero;
-                    fOffset.x = screenRect.width / 2 - itemRect.width / 2;
-                    fOffset.y = screenRect.height;
+                    var vOffset = Vector3.zero;
+                    vOffset.x = screenRect.width / 2 - itemRect.width / 2;
+                    vOffset.y = screenRect.height;
 
-                    offset = fOffset;
+                    offset = vOffset;
                 }
             }
         }
@@ -152,14 +152,14 @@ namespace SolsaLio
             }
             else
             {
-                Vector3 fEndPos = offset;
+                Vector3 vEndPos = offset;
                 if (isRelative)
                 {
-                    fEndPos = currentPosition + offset;
+                    vEndPos = currentPosition + offset;
                 }
                 else
                 {
-                    fEndPos = offset;
+                    vEndPos = offset;
                 }
 
                 // Rewound before leaving, so the next show plays it from the start.
@@ -172,7 +172,7 @@ namespace SolsaLio
                 if (isFrom)
                 {
                     transform.
-                      DOMove(fEndPos, outDuration).SetEase(outEase).SetDelay(outDelay).OnComplete(() => { objDotween.SetActive(false); });
+                      DOMove(vEndPos, outDuration).SetEase(outEase).SetDelay(outDelay).OnComplete(() => { objDotween.SetActive(false); });
                 }
                 else
                 {

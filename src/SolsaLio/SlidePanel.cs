@@ -21,8 +21,8 @@ namespace SolsaLio
             for (int i=0;i<listBtnTabs.Count;i++)
             {
                 // Declared inside the loop so each listener captures its own tab.
-                var currentBtnTab = listBtnTabs[i].GetComponent<BtnTab>();
-                currentBtnTab.GetComponent<Button>().onClick.AddListener(() => OnButtonClick(currentBtnTab));
+                var btnTab = listBtnTabs[i].GetComponent<BtnTab>();
+                btnTab.GetComponent<Button>().onClick.AddListener(() => OnButtonClick(btnTab));
             }
 
             // defaultTabIndex must be a valid index into listBtnTabs.
