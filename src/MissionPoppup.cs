@@ -67,28 +67,27 @@ public class MissionPoppup : MonoBehaviour {
 
             long num = 0;
             Sprite spt = null;
-            // missionSprites order: 1 block, 2 drop special, 3 score, 4 break jewel, 5 boxes. Any
-            // other type gets a null sprite and count 0.
+            // missionSprites is indexed by MissionType. Any other type gets a null sprite and count 0.
             if (mission.missionType == MissionType.BreakBoxes)
             {
-                spt = missionSprites[5];
+                spt = missionSprites[(int)MissionType.BreakBoxes];
                 num = mission.boxes;
                 
             } else if (mission.missionType == MissionType.BreakBlock)
             {
-                spt = missionSprites[1];
+                spt = missionSprites[(int)MissionType.BreakBlock];
                 num = mission.blocks;
             } else if (mission.missionType == MissionType.BreakJewel)
             {
-                spt = missionSprites[4];
+                spt = missionSprites[(int)MissionType.BreakJewel];
                 num = mission.breakJewels;
             } else if (mission.missionType == MissionType.DropSpecial)
             {
-                spt = missionSprites[2];
+                spt = missionSprites[(int)MissionType.DropSpecial];
                 num = mission.dropSpecials;
             } else if (mission.missionType == MissionType.GetScore)
             {
-                spt = missionSprites[3];
+                spt = missionSprites[(int)MissionType.GetScore];
                 num = mission.scores;
             }
             questItem.SetQuestItem(spt, (int)num);
